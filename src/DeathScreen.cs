@@ -9,8 +9,8 @@ public class DeathScreen
     public void ShowDeathScreen()
     {
         
-        // A timeScale of 0 stops FixedUpdate and scaled timers; it is only reset to 1 by
-        // unpausing.
+        // A timeScale of 0 stops FixedUpdate and scaled timers; unpausing or the player's Start in a
+        // new dungeon sets it back to 1.
         Time.timeScale = 0;
         deathScreen.enabled = true; 
     }

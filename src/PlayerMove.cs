@@ -37,6 +37,8 @@ public class PlayerMove : MonoBehaviour
         health.health = 5;
         menuManager.pauseScreen.enabled = false;
         menuManager.deathScreen.enabled = false;
+        // A new dungeon runs, whatever pause or death stopped time before it loaded.
+        Time.timeScale = 1;
 
 
 
