@@ -181,7 +181,11 @@ namespace UnityEngine
             return c;
         }
 
-        public void SetActive(bool value) => activeSelf = value;
+        public void SetActive(bool value)
+        {
+            activeSelf = value;
+            Physics2D.EndInactive();
+        }
         public bool CompareTag(string t) => tag == t;
 
         public T GetComponent<T>()

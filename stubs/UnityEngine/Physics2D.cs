@@ -2,6 +2,7 @@
 // velocity and pass through each other; overlapping shapes send the trigger and collision messages.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -68,6 +69,7 @@ namespace UnityEngine
 
         static readonly bool[,] ignored = new bool[32, 32];
         internal static HashSet<(Collider2D, Collider2D)> contacts = new HashSet<(Collider2D, Collider2D)>();
+        internal static HashSet<(Collider2D, Collider2D)> ended = new HashSet<(Collider2D, Collider2D)>();
 
         public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
         {
@@ -148,17 +150,26 @@ namespace UnityEngine
                 }
             }
             HashSet<(Collider2D, Collider2D)> before = contacts;
+            var exits = ended.Concat(before.Where(pair => !now.Contains(pair))).ToArray();
+            ended.Clear();
             contacts = now;
-            foreach (var pair in now)
+            foreach (var pair in exits)
+            {
+                Send(pair, "Exit");
+            }
+            foreach (var pair in now.ToArray())
             {
                 Send(pair, before.Contains(pair) ? "Stay" : "Enter");
             }
-            foreach (var pair in before)
+        }
+
+        // A contact ends when one side goes inactive, so one that is active again enters anew.
+        internal static void EndInactive()
+        {
+            foreach (var pair in contacts.Where(p => !p.Item1.gameObject.activeInHierarchy || !p.Item2.gameObject.activeInHierarchy).ToArray())
             {
-                if (!now.Contains(pair))
-                {
-                    Send(pair, "Exit");
-                }
+                contacts.Remove(pair);
+                ended.Add(pair);
             }
         }
 
