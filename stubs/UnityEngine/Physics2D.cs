@@ -40,7 +40,6 @@ namespace UnityEngine
     public class Collision2D
     {
         public GameObject gameObject;
-        public Collider2D collider;
     }
 
     public struct RaycastHit2D
@@ -182,7 +181,7 @@ namespace UnityEngine
 
         static void Deliver(Collider2D self, Collider2D other, bool trigger, string phase)
         {
-            object arg = trigger ? other : new Collision2D { gameObject = other.gameObject, collider = other };
+            object arg = trigger ? other : new Collision2D { gameObject = other.gameObject };
             foreach (Component c in self.gameObject.components.ToArray())
             {
                 if (c is MonoBehaviour b && !self.gameObject.destroyed)
