@@ -150,7 +150,7 @@ public static class Scenes
     }
 
     // A serialised private field of a script, as the scene file would set it.
-    static T Field<T>(object script, string name) => (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
+    public static T Field<T>(object script, string name) => (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
 
     static GameObject Make(string name, GameObject parent, float x, float y, string tag = "Untagged", int layer = 0)
     {

@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -37,7 +36,6 @@ static class Play
     public static GameObject[] Bullets => GameObject.FindGameObjectsWithTag("Bullet");
     public static GameObject Spawn(GameObject prefab, float x, float y) => Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
     public static GameObject RoomAt(float x, float y) => Templates.rooms.Find(r => Vector2.Distance(r.transform.position, new Vector2(x, y)) < 0.1f);
-    public static T Field<T>(object script, string name) => (T)script.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(script);
 
     // An enemy bullet fired onto the player, once every 2.1 s.
     public static void ShootPlayer(int times)

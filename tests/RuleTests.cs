@@ -15,7 +15,7 @@ public class RuleTests
         Play.Pool.GrabBullet(Play.Player.transform.position, Quaternion.identity, 1);
         Play.Steps(1);
         Assert.Equal(new[] { false, true, true, true, true }, Scenes.hearts.Select(h => h.gameObject.activeSelf));
-        Play.Field<HealthDisplay>(Play.Player.GetComponent<PlayerMove>(), "healthDisplay").AddHealhImg();
+        Scenes.Field<HealthDisplay>(Play.Player.GetComponent<PlayerMove>(), "healthDisplay").AddHealhImg();
         Assert.Equal(5, Play.Hearts);
     }
 
