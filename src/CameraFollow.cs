@@ -32,6 +32,7 @@ public class CameraFollow : MonoBehaviour
         {
             StopCoroutine(lerp);
             lerp = StartCoroutine(Lerp(MovePos, oldPos));
+            return;
            
         }
         lerp = StartCoroutine(Lerp(MovePos, oldPos));
@@ -44,6 +45,7 @@ public class CameraFollow : MonoBehaviour
     /// </summary>
     private IEnumerator Lerp(Vector3 MovePos, Vector3 oldPos)
     {
+        crIsRunnging = true;
         playerCanMove = false;
         float timeElapsed = 0;
         while (timeElapsed < lerpDuration)
@@ -60,5 +62,6 @@ public class CameraFollow : MonoBehaviour
         }
         cam.transform.position = new Vector3(MovePos.x, MovePos.y, cam.transform.position.z);
         playerCanMove = true;
+        crIsRunnging = false;
     }
 }

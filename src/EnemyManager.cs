@@ -42,9 +42,7 @@ public class EnemyManager : MonoBehaviour
         for (int i = 0; i < num; i++)
         {
             spawnPosnum = Random.Range(0, enemySpawnData.spawnPos.Count);
-            // The index is stored before the loop, so the loop always matches it and rerolls it
-            // once; the reroll is not checked and can still repeat a used position.
-            storedPos.Add(spawnPosnum);
+            // A used position is rerolled once; the reroll is not checked and can still repeat one.
             foreach (int pos in storedPos)
             {
                 if (spawnPosnum == pos)
@@ -52,6 +50,7 @@ public class EnemyManager : MonoBehaviour
                     spawnPosnum = Random.Range(0, enemySpawnData.spawnPos.Count);
                 }
             }
+            storedPos.Add(spawnPosnum);
             instantiateEnemy(enemySpawnData, spawnPosnum);
         }  
     }

@@ -67,22 +67,20 @@ public class Generator : MonoBehaviour
     private void SpawnRoomUp()
     {
         Vector3 roomPos = new Vector3(transform.position.x, transform.position.y, 0);
-        // The index range always comes from bottomRooms, so topRooms, rightRooms and leftRooms
-        // need at least as many entries.
-        int rand = Random.Range(0, roomTemplates.bottomRooms.Length);
+        int rand = Random.Range(0, roomTemplates.topRooms.Length);
         GameObject myRoom = Instantiate(roomTemplates.topRooms[rand], roomPos, Quaternion.identity);
     }
     private void SpawnRoomRight()
     {
         Vector3 roomPos = new Vector3(transform.position.x, transform.position.y, 0);
-        int rand = Random.Range(0, roomTemplates.bottomRooms.Length);
+        int rand = Random.Range(0, roomTemplates.rightRooms.Length);
         GameObject myRoom = Instantiate(roomTemplates.rightRooms[rand], roomPos, Quaternion.identity);
     }
 
     private void SpawnRoomLeft()
     {
         Vector3 roomPos = new Vector3(transform.position.x, transform.position.y, 0);
-        int rand = Random.Range(0, roomTemplates.bottomRooms.Length);
+        int rand = Random.Range(0, roomTemplates.leftRooms.Length);
         GameObject myRoom = Instantiate(roomTemplates.leftRooms[rand], roomPos, Quaternion.identity);
     }
 

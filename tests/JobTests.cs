@@ -31,6 +31,15 @@ public class JobTests
         Play.Steps(40);
         Assert.Single(rooms, r => r.CompareTag("BossRoom"));
         Assert.False(rooms[0].CompareTag("BossRoom"));
+
+        // Side lists shorter than the bottom list still build a room on every side.
+        Play.Load("SampleScene", 3);
+        RoomTemplates templates = Play.Templates;
+        templates.topRooms = templates.topRooms.Take(1).ToArray();
+        templates.rightRooms = templates.rightRooms.Take(1).ToArray();
+        templates.leftRooms = templates.leftRooms.Take(1).ToArray();
+        Play.Steps(20);
+        Assert.Equal(5, templates.rooms.Count);
     }
 
     [Fact]
