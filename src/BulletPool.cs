@@ -43,7 +43,7 @@ public class BulletPool : MonoBehaviour
                 bullets[i].SetActive(true);
                 // A reused bullet keeps no speed from its last shot.
                 bullets[i].GetComponent<Rigidbody2D>().velocity = Vector2.zero;
-                bullets[i].gameObject.GetComponent<Bullet>().goodOrBad = goodOrBad;
+                bullets[i].GetComponent<Bullet>().goodOrBad = goodOrBad;
                 bullets[i].transform.position = spawnPos;
                 bullets[i].transform.rotation = rotation;
                 hasSpawned = true;

@@ -51,9 +51,8 @@ public class Dodge : MonoBehaviour
         endPos = gameobjectPos + dir.normalized * dist;
 
 
-        RaycastHit2D hit2D;
         // ~RoomLayer makes the ray ignore the room layer, so it only stops at other colliders.
-        hit2D = Physics2D.Raycast(transform.position, dir, dodgeDistance, ~RoomLayer);
+        RaycastHit2D hit2D = Physics2D.Raycast(transform.position, dir, dodgeDistance, ~RoomLayer);
 
 
         if (hit2D.collider)

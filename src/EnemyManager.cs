@@ -60,7 +60,7 @@ public class EnemyManager : MonoBehaviour
         // Passing false keeps the prefab's local transform, so the position set next is relative
         // to this room.
         GameObject enemy = Instantiate(enemySpawnData.enemiesToSpawn[Random.Range(0, enemySpawnData.enemiesToSpawn.Length)],transform,false);
-        enemy.transform.transform.localPosition = enemySpawnData.spawnPos[spawnPos];
+        enemy.transform.localPosition = enemySpawnData.spawnPos[spawnPos];
 
         enemiesInRoom.Add(enemy);
     }
@@ -98,7 +98,7 @@ public class EnemyManager : MonoBehaviour
     {
         GameObject enemy = Instantiate(bossList.bosses[Random.Range(0, bossList.bosses.Length)], transform, false);
         // The boss always uses the first spawn position, so spawnPos must hold at least one entry.
-        enemy.transform.transform.localPosition = enemySpawnData.spawnPos[0];
+        enemy.transform.localPosition = enemySpawnData.spawnPos[0];
 
         enemiesInRoom.Add(enemy);
     }

@@ -62,26 +62,26 @@ public class Generator : MonoBehaviour
         Vector3 RoomStartPos = new Vector3(transform.position.x, transform.position.y, 0);
         int rand = Random.Range(0, roomTemplates.bottomRooms.Length);
         if (rand == 5) RoomStartPos = new Vector3(transform.position.x, transform.position.y,0);
-        GameObject myRoom = Instantiate(roomTemplates.bottomRooms[rand], RoomStartPos, Quaternion.identity);
+        Instantiate(roomTemplates.bottomRooms[rand], RoomStartPos, Quaternion.identity);
     }
     private void SpawnRoomUp()
     {
         Vector3 roomPos = new Vector3(transform.position.x, transform.position.y, 0);
         int rand = Random.Range(0, roomTemplates.topRooms.Length);
-        GameObject myRoom = Instantiate(roomTemplates.topRooms[rand], roomPos, Quaternion.identity);
+        Instantiate(roomTemplates.topRooms[rand], roomPos, Quaternion.identity);
     }
     private void SpawnRoomRight()
     {
         Vector3 roomPos = new Vector3(transform.position.x, transform.position.y, 0);
         int rand = Random.Range(0, roomTemplates.rightRooms.Length);
-        GameObject myRoom = Instantiate(roomTemplates.rightRooms[rand], roomPos, Quaternion.identity);
+        Instantiate(roomTemplates.rightRooms[rand], roomPos, Quaternion.identity);
     }
 
     private void SpawnRoomLeft()
     {
         Vector3 roomPos = new Vector3(transform.position.x, transform.position.y, 0);
         int rand = Random.Range(0, roomTemplates.leftRooms.Length);
-        GameObject myRoom = Instantiate(roomTemplates.leftRooms[rand], roomPos, Quaternion.identity);
+        Instantiate(roomTemplates.leftRooms[rand], roomPos, Quaternion.identity);
     }
 
 

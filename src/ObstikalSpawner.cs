@@ -37,7 +37,7 @@ public class ObstikalSpawner : MonoBehaviour
     /// </summary>
     private void Awake() {
         if (!spawned) {
-            spawnPaterns = (SpawnPaterns)UnityEngine.Random.Range(0, 8); spawned = true;
+            spawnPaterns = (SpawnPaterns)Random.Range(0, 8); spawned = true;
         }
         
 
@@ -185,7 +185,7 @@ public class ObstikalSpawner : MonoBehaviour
             obsticals[i].transform.localPosition -= positions[i];
             // The parent is set after the offset, so positions are applied in world space relative
             // to the spawner's centre.
-            obsticals[i].gameObject.transform.SetParent(transform);
+            obsticals[i].transform.SetParent(transform);
         }
     }
 }

@@ -107,7 +107,7 @@ public class RoomLightManager : MonoBehaviour
     /// The light's intensity is never set to the exact end value; it stops on the last step before
     /// the duration is over.
     /// </summary>
-    private System.Collections.IEnumerator LerpLight(float startLight, float endLight, float lerpDuration)
+    private IEnumerator LerpLight(float startLight, float endLight, float lerpDuration)
     {
 
         float timeElapsed = 0;

@@ -46,7 +46,7 @@ public class RoomTemplates : MonoBehaviour
             {
                 if (num == i)
                 {
-                    j.gameObject.tag = "BossRoom";
+                    j.tag = "BossRoom";
                     hasBossRoom = true;
                 }
                 i++;
@@ -63,7 +63,7 @@ public class RoomTemplates : MonoBehaviour
             {
                 if (num == i)
                 {
-                    j.gameObject.tag = "BossRoom";
+                    j.tag = "BossRoom";
                     hasBossRoom = true;
                 }
                 i++;
