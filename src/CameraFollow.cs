@@ -10,7 +10,7 @@ public class CameraFollow : MonoBehaviour
 {
     public Camera cam;
 
-    private bool crIsRunnging;
+    private bool crIsRunning;
 
     private float lerpDuration = 1;
 
@@ -28,7 +28,7 @@ public class CameraFollow : MonoBehaviour
     }
     public void MoveCamToNextRoom(Vector3 MovePos, Vector3 oldPos)
     {
-        if (crIsRunnging)
+        if (crIsRunning)
         {
             StopCoroutine(lerp);
             lerp = StartCoroutine(Lerp(MovePos, oldPos));
@@ -45,7 +45,7 @@ public class CameraFollow : MonoBehaviour
     /// </summary>
     private IEnumerator Lerp(Vector3 MovePos, Vector3 oldPos)
     {
-        crIsRunnging = true;
+        crIsRunning = true;
         playerCanMove = false;
         float timeElapsed = 0;
         while (timeElapsed < lerpDuration)
@@ -62,6 +62,6 @@ public class CameraFollow : MonoBehaviour
         }
         cam.transform.position = new Vector3(MovePos.x, MovePos.y, cam.transform.position.z);
         playerCanMove = true;
-        crIsRunnging = false;
+        crIsRunning = false;
     }
 }

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Dodge : MonoBehaviour
 {
     public Image circle;
-    private int lineRenderLenght = 2;
+    private int lineRenderLength = 2;
     private float dodgeDistance = 5;
     public LineRenderer lineR;
     public LayerMask RoomLayer;
@@ -34,14 +34,14 @@ public class Dodge : MonoBehaviour
         circle.enabled = true;
         circle.transform.position = transform.position;
 
-        lineR.positionCount = lineRenderLenght;
+        lineR.positionCount = lineRenderLength;
 
 
-        Vector3 v3 = Input.mousePosition;
+        Vector3 mousePos = Input.mousePosition;
         // Screen to world conversion needs a depth, and the near clip plane gives one in front of
         // the camera.
-        v3.z = Camera.main.nearClipPlane;
-        worldPosition = Camera.main.ScreenToWorldPoint(v3);
+        mousePos.z = Camera.main.nearClipPlane;
+        worldPosition = Camera.main.ScreenToWorldPoint(mousePos);
 
         dir = worldPosition - gameobjectPos;
 

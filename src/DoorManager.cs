@@ -10,7 +10,7 @@ public class DoorManager : MonoBehaviour
 {
     public GameObject[] doors;
 
-    bool Temp;
+    bool lerpDone;
     private float lerpDuration = 2;
     
     Coroutine lerpDoor;
@@ -47,17 +47,17 @@ public class DoorManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Temp is shared by all four coroutines, so it turns true as soon as any one door finishes.
+    /// lerpDone is shared by all four coroutines, so it turns true as soon as any one door finishes.
     /// </summary>
-    IEnumerator LerpDoor(Vector3 MovePos, Vector3 oldPos, int i)
+    IEnumerator LerpDoor(Vector3 MovePos, Vector3 startPos, int i)
     {
-        Temp = false;
+        lerpDone = false;
         float timeElapsed = 0;
         while (timeElapsed < lerpDuration)
         {
 
-            doorPosX = Mathf.Lerp(oldPos.x, MovePos.x, timeElapsed / lerpDuration);
-            doorPosY = Mathf.Lerp(oldPos.y, MovePos.y, timeElapsed / lerpDuration);
+            doorPosX = Mathf.Lerp(startPos.x, MovePos.x, timeElapsed / lerpDuration);
+            doorPosY = Mathf.Lerp(startPos.y, MovePos.y, timeElapsed / lerpDuration);
           
             doors[i].transform.position = new Vector3(doorPosX, doorPosY, doors[i].transform.position.z);
 
@@ -66,7 +66,7 @@ public class DoorManager : MonoBehaviour
             yield return null;
         }
         doors[i].transform.position = new Vector3(MovePos.x, MovePos.y, doors[i].transform.position.z);
-        Temp = true;
+        lerpDone = true;
     }
 
 

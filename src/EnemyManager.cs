@@ -75,11 +75,11 @@ public class EnemyManager : MonoBehaviour
         if(enemyCount != enemiesInRoom.Count)
         {
             
-            foreach(GameObject i in enemiesInRoom)
+            foreach(GameObject enemy in enemiesInRoom)
             {
                 // Destroyed Unity objects compare equal to null, so this counts enemies that have
                 // already died.
-                if(i == null)
+                if(enemy == null)
                 {
                     enemyCount += 1;
                 }

@@ -17,7 +17,7 @@ public class Fortress : MonoBehaviour
     float rotateTime;
     float startMoveDelay;
     float rotateDuration;
-    float rotateWeight;
+    float targetAngle;
     bool leftOrRight;
     bool hasDir;
     // Start is called before the first frame update
@@ -130,10 +130,10 @@ public class Fortress : MonoBehaviour
         
         if (leftOrRight)
         {
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,0,rotateWeight),10 * Time.deltaTime);
-            // rotateWeight grows or shrinks by 1 degree every physics step, and the Slerp eases
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,0,targetAngle),10 * Time.deltaTime);
+            // targetAngle grows or shrinks by 1 degree every physics step, and the Slerp eases
             // the rotation toward it.
-            rotateWeight += 1;
+            targetAngle += 1;
             if(rotateTime > rotateDuration)
             {
                 rotateTime = 0;
@@ -145,8 +145,8 @@ public class Fortress : MonoBehaviour
         }
         else if (!leftOrRight)
         {
-            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,0,rotateWeight),10 * Time.deltaTime);
-            rotateWeight -= 1;
+            transform.rotation = Quaternion.Slerp(transform.rotation, Quaternion.Euler(0,0,targetAngle),10 * Time.deltaTime);
+            targetAngle -= 1;
             if(rotateTime > rotateDuration)
             {
                 rotateTime = 0;

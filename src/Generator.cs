@@ -98,12 +98,12 @@ public class Generator : MonoBehaviour
         // check auf den nebenraum
         if (other.CompareTag("Points"))
         {
-            Generator myRoomGen = other.GetComponent<Generator>(); // hole nachbar
-            if (myRoomGen != null && !myRoomGen.IsSpawned && !IsSpawned && roomTemplates.ClosedRooms != null) //check ob nachbarn nichtgeneriert wurde
+            Generator neighbourGen = other.GetComponent<Generator>(); // hole nachbar
+            if (neighbourGen != null && !neighbourGen.IsSpawned && !IsSpawned && roomTemplates.ClosedRooms != null) //check ob nachbarn nichtgeneriert wurde
             {
                 Instantiate(roomTemplates.ClosedRooms, transform.position, Quaternion.identity); // damit man nichts aus versehen aus dem schon generierten Bereich raus laufen kann
                 gameObject.SetActive(false); // objekte werden nich leer gemacht und bleiben unnötiger ballast, spahre diesen müll 
-                myRoomGen = null;
+                neighbourGen = null;
                 
             }
             IsSpawned = true;

@@ -8,20 +8,20 @@ public class HealthDisplay
     /// Images are hidden from index 0 upward; a hit with all of them hidden throws an index error.
     /// </summary>
     [SerializeField] public RawImage[] Health;
-    int i;
+    int hiddenCount;
 
     public void RemoveHealthImg()
     {
-        Health[i].gameObject.SetActive(false);
-        i++;
+        Health[hiddenCount].gameObject.SetActive(false);
+        hiddenCount++;
     }
     public void AddHealhImg()
     {
         // Restores the image hidden most recently; it does nothing when all are already showing.
-        if (i != 0)
+        if (hiddenCount != 0)
         {
-            Health[i - 1].gameObject.SetActive(true);
-            i--;
+            Health[hiddenCount - 1].gameObject.SetActive(true);
+            hiddenCount--;
         }
     }
 }

@@ -25,10 +25,10 @@ public class PlayerRotation : MonoBehaviour
     }
     public void ChangePlayerRotation()
     {
-        Vector2 objScreenPos = transform.position;
+        Vector2 objPos = transform.position;
         // The camera's z is kept in the converted point; only x and y are used below.
         Vector2 target = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        float angle = AngleBetweenTwoPoints(objScreenPos, target);
+        float angle = AngleBetweenTwoPoints(objPos, target);
         transform.rotation = Quaternion.Euler(new Vector3(0, 0, angle));
     }
 

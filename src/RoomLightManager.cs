@@ -12,7 +12,7 @@ public class RoomLightManager : MonoBehaviour
     Vector3 PlayerPos;
     private bool isDoorOpen = false;
 
-    private int num = 0;
+    private int spawnCount = 0;
     Coroutine lightLerp;
 
     /// <summary>
@@ -29,7 +29,7 @@ public class RoomLightManager : MonoBehaviour
 
     /// <summary>
     /// On entry the camera moves here, the light fades in and the doors close; enemies or the boss
-    /// spawn only on the first visit with no living enemies, since num only ever increases.
+    /// spawn only on the first visit with no living enemies, since spawnCount only ever increases.
     /// </summary>
     private void OnTriggerEnter2D(Collider2D collision)
     {
@@ -46,7 +46,7 @@ public class RoomLightManager : MonoBehaviour
             isDoorOpen = false;
             if (eMan != null)
             {
-                if (eMan.EnemiesAlive == false && num ==0)
+                if (eMan.EnemiesAlive == false && spawnCount ==0)
                 {
                     Debug.Log(this.transform.parent.tag);
                     if (this.transform.parent.tag == "BossRoom")
@@ -55,7 +55,7 @@ public class RoomLightManager : MonoBehaviour
                     }
                     else
                         eMan.SpawnEnemies();
-                    num++;
+                    spawnCount++;
                 }
 
                 eMan.EnemiesAlive = true;

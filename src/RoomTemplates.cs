@@ -34,19 +34,19 @@ public class RoomTemplates : MonoBehaviour
 
     void CreateBossRoom()
     {
-        int num;
+        int bossIndex;
         // The index starts at 1 so the first room in the list is never chosen; with one room or
         // none, Range(1, count) returns 1, nothing matches, and the choice is tried again.
         if(rooms.Count < 8)
         {
-            num = Random.Range(1, rooms.Count);
+            bossIndex = Random.Range(1, rooms.Count);
 
             int i = 0;
-            foreach (GameObject j in rooms)
+            foreach (GameObject room in rooms)
             {
-                if (num == i)
+                if (bossIndex == i)
                 {
-                    j.tag = "BossRoom";
+                    room.tag = "BossRoom";
                     hasBossRoom = true;
                 }
                 i++;
@@ -56,14 +56,14 @@ public class RoomTemplates : MonoBehaviour
         {
 
             // With eight or more rooms, the boss is always one of the rooms at indices 1 to 7.
-            num = Random.Range(1, 8);
+            bossIndex = Random.Range(1, 8);
 
             int i = 0;
-            foreach (GameObject j in rooms)
+            foreach (GameObject room in rooms)
             {
-                if (num == i)
+                if (bossIndex == i)
                 {
-                    j.tag = "BossRoom";
+                    room.tag = "BossRoom";
                     hasBossRoom = true;
                 }
                 i++;

@@ -9,12 +9,12 @@ public class SpiderBehaviour : MonoBehaviour
     Health health = new Health();
     public SpiderAi spiderData;
     Rigidbody2D rb2D;
-    Vector2 playerpos;
+    Vector2 playerOffset;
     float time;
     /// <summary>
     /// A lunge comes 2 s after the last action, and idle nudges come every 1 s.
     /// </summary>
-    float reactionSpeed = 2;
+    float reactionTime = 2;
     float startMoveDelay;
     bool isIdle;
     
@@ -36,7 +36,7 @@ public class SpiderBehaviour : MonoBehaviour
         }
         if (isIdle)
         {
-            if (time > reactionSpeed/2)
+            if (time > reactionTime/2)
             {                       
                     Idle(spiderData.moveSpeed);
                     time = 0;                       
@@ -44,7 +44,7 @@ public class SpiderBehaviour : MonoBehaviour
         }
         else
         {
-            if(time > reactionSpeed)
+            if(time > reactionTime)
             {
                 Agressive(spiderData.DashSpeed); 
                 time = 0;
@@ -63,7 +63,7 @@ public class SpiderBehaviour : MonoBehaviour
         {
             // This is an offset, not a normalised direction, so a player further away gives a
             // stronger lunge.
-            playerpos = collision.gameObject.transform.position - transform.position;
+            playerOffset = collision.gameObject.transform.position - transform.position;
             isIdle = false;
         }
     }
@@ -101,16 +101,16 @@ public class SpiderBehaviour : MonoBehaviour
     void Agressive(float DashSpeed)
     {
         
-            rb2D.AddForce(playerpos * DashSpeed);
+            rb2D.AddForce(playerOffset * DashSpeed);
        
     }
 
     
         void Idle(float walkSpeed)
         {
-            // Before the player is first seen, playerpos is zero, so idle movement applies no
+            // Before the player is first seen, playerOffset is zero, so idle movement applies no
             // force.
-            rb2D.AddForce(playerpos * walkSpeed);
+            rb2D.AddForce(playerOffset * walkSpeed);
         }
         
     
